@@ -16,9 +16,9 @@ public class CreateRoad : MonoBehaviour {
 	void Update () {
 		carpos=car.transform.position.y;
 		
-		// A road piece spawns only when the car's y exactly equals newpos. Each spawn raises the
+		// A road piece spawns once the car's y reaches newpos. Each spawn raises the
 		// trigger by 0.71 and the spawn height by 6.62.
-		if(carpos==newpos)
+		if(carpos>=newpos)
 		{
 			//create object
 			Instantiate(raod,new Vector2(00,creatpos),Quaternion.identity);

@@ -27,8 +27,9 @@ public class TimeMonitering : MonoBehaviour {
 		if(currentTime == 0)
 		{
 			print("TimeOver");
-			// At zero the text component is destroyed.
+			// At zero the text component is destroyed and the level is loaded again.
 			Destroy(timeText);
+			Reload();
 			
 		
 		}

@@ -71,6 +71,9 @@ public class movement : MonoBehaviour {
 					print ("pausee");
 					Time.timeScale = 0;
 					btnresume.SetActive (true);
+					btnmenu.SetActive (true);
+					btnexit.SetActive (true);
+					btnrestart.SetActive (true);
 				}
 				if (hit.collider.gameObject == btnmenu) {
 					Application.LoadLevel("menu");
@@ -83,6 +86,7 @@ public class movement : MonoBehaviour {
 					btnexit.SetActive (false);
 					btnmenu.SetActive (false);
 					btnresume.SetActive (false);
+					btnrestart.SetActive (false);
 				}
 				if (hit.collider.gameObject == btnexit) {
 					Time.timeScale=1;
