@@ -94,8 +94,7 @@ public static class Program
 
 	static void Menu()
 	{
-		var script = Make("menu", 0, 0).AddComponent<menu>();
-		script.gameObject.AddComponent<AudioSource>();
+		var script = ClickingScript<menu>("menu");
 		script.clicked = Clip("click");
 		script.play = Button("play", 0, 2);
 		script.exit = Button("exit", 0, -2);
@@ -107,8 +106,7 @@ public static class Program
 
 	static void NameScreen()
 	{
-		var script = Make("EditText", 0, 0).AddComponent<EditText>();
-		script.gameObject.AddComponent<AudioSource>();
+		var script = ClickingScript<EditText>("EditText");
 		script.adio = Clip("click");
 		script.Nextbutton = Button("next", 1.5f, -2);
 		script.backButton = Button("back", -1.5f, -2);
@@ -117,8 +115,7 @@ public static class Program
 
 	static void ModeSelection()
 	{
-		var script = Make("Selection", 0, 0).AddComponent<Selection>();
-		script.gameObject.AddComponent<AudioSource>();
+		var script = ClickingScript<Selection>("Selection");
 		script.clicked = Clip("click");
 		script.Arcad = Button("arcad", 0, 1.5f);
 		script.Clasic = Button("clasic", 0, -1.5f);
@@ -173,6 +170,14 @@ public static class Program
 		var follow = MainCamera().AddComponent<CameraController>();
 		follow.cameraTarget = car;
 		follow.player = car;
+	}
+
+	// A screen's script, on an object with the AudioSource that it plays its click on.
+	static T ClickingScript<T>(string name) where T : Component, new()
+	{
+		var o = Make(name, 0, 0);
+		o.AddComponent<AudioSource>();
+		return o.AddComponent<T>();
 	}
 
 	// Made last in each scene, so its Update runs after the others' in a frame.
