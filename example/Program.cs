@@ -180,11 +180,12 @@ public static class Program
 		return o.AddComponent<T>();
 	}
 
-	// Made last in each scene, so its Update runs after the others' in a frame.
+	// Made last in each scene, so its Update runs after the others' in a frame; it stands at z -10, before the sprites.
 	static GameObject MainCamera()
 	{
 		var camera = Make("Main Camera", 0, 0);
 		camera.AddComponent<Camera>();
+		camera.transform.position = new Vector3(0, 0, -10);
 		return camera;
 	}
 

@@ -42,10 +42,10 @@ public class CameraController : MonoBehaviour
             // apply over the threshold to the local x position
             if (Mathf.Abs(cameraTarget.transform.position.x - thisTransform.position.x) > threshold)
             {
-                // New x is target x minus 0.7 times camera x. Example: target 2 and camera 1 give
+                // New x keeps 0.7 of the camera's offset from the target x. Example: target 2 and camera 1 give
                 // 2 - 0.7 = 1.3.
-                transform.position = new Vector3(cameraTarget.transform.position.x - transform.position.x * fraction,
-                                                                           transform.position.y);
+                transform.position = new Vector3(cameraTarget.transform.position.x - (cameraTarget.transform.position.x - transform.position.x) * fraction,
+                                                                           transform.position.y, transform.position.z);
             }
         }
 
@@ -55,7 +55,7 @@ public class CameraController : MonoBehaviour
             if (Mathf.Abs(cameraTarget.transform.position.y - thisTransform.position.y) > threshold)
             {
                 transform.position = new Vector3(transform.position.x,
-                                                 cameraTarget.transform.position.y - transform.position.y * fraction);
+                                                 cameraTarget.transform.position.y - (cameraTarget.transform.position.y - transform.position.y) * fraction, transform.position.z);
             }
         }
     }

@@ -173,18 +173,20 @@ public class movement : MonoBehaviour {
 		Instantiate(prefab4,new Vector3(1.73f,car.transform.position.y+70f,0f),Quaternion.identity);
 		Instantiate(prefab3,new Vector3(randXpos1,car.transform.position.y+80f,0f),Quaternion.identity);
 		// This adds 50 to 99 per call, so reaching 1000 takes at least 11 calls, about 102 s.
+		int last = score;
 		score+=Random.Range(50,100);
 		PlayerPrefs.SetInt("score",score);
 		scoreTxt.text="$"+score.ToString();
-		if (PlayerPrefs.GetInt("score")>=1000){
+		// Each threshold unlocks one level, on the call that crosses it.
+		if (PlayerPrefs.GetInt("score")>=1000 && last<1000){
 			PlayerPrefs.SetString("GameOver","LevelComplete");
 			PlayerPrefs.SetInt ("UnlockedLevel", PlayerPrefs.GetInt ("UnlockedLevel") + 1);
 		}
-		if (PlayerPrefs.GetInt("score")>=1500){
+		if (PlayerPrefs.GetInt("score")>=1500 && last<1500){
 			PlayerPrefs.SetString("GameOver","LevelComplete");
 			PlayerPrefs.SetInt ("UnlockedLevel", PlayerPrefs.GetInt ("UnlockedLevel") + 1);
 		}
-		if (PlayerPrefs.GetInt("score")>=2000){
+		if (PlayerPrefs.GetInt("score")>=2000 && last<2000){
 			PlayerPrefs.SetString("GameOver","LevelComplete");
 			PlayerPrefs.SetInt ("UnlockedLevel", PlayerPrefs.GetInt ("UnlockedLevel") + 1);
 		}

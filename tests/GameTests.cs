@@ -121,6 +121,10 @@ public class GameTests
 		Play("wait 2");
 		Assert.Equal("LevelComplete", PlayerPrefs.GetString("GameOver"));
 		Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevel"));
+		// Only the call that crosses a threshold unlocks, and one crossing unlocks one level.
+		Find("car").GetComponent<movement>().score = 1950;
+		Play("wait 10");
+		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevel"));
 	}
 
 	[Fact]
@@ -187,8 +191,15 @@ public class GameTests
 		Play("wait 1");
 		Assert.Equal(5f, PlayerPrefs.GetFloat("speedpref"));
 		Assert.Equal(2, Car.position.y, 2);
-		Assert.InRange(Car.position.y - Camera.main.transform.position.y, 0, 0.5f);
+		Assert.InRange(Car.position.y - Camera.main.transform.position.y, -0.5f, -0.35f);
 		Assert.Equal(new[] { 6.62, 13.24 }, All("road").Select(r => Math.Round(r.transform.position.y, 2)));
+		// A drift past the threshold closes to 0.7 of the offset each frame, and the camera keeps its z.
+		Car.position = Car.position + new Vector3(1, 1, 0);
+		Play("wait 0.5");
+		Vector3 offset = Car.position - Camera.main.transform.position;
+		Assert.InRange(offset.x, 0.35f, 0.5f);
+		Assert.InRange(offset.y, 0.35f, 0.5f);
+		Assert.Equal(10, offset.z);
 	}
 
 	[Fact]
