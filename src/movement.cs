@@ -7,8 +7,8 @@ public class movement : MonoBehaviour {
 	public float trgtpos,creatpos;
 	public float carpos;
 	public GameObject prefab1,prefab2,prefab3,prefab4,prefab5;
-	bool flag=true;
-	GameObject objdest;
+	bool boostReady=true;
+	GameObject newRoad;
 	float pref2pos,pref2pos2;
 	bool pressed;
 
@@ -18,18 +18,18 @@ public class movement : MonoBehaviour {
 	public int score;
 	float aaa;
 	public AudioClip clicked,Blast;
-	AudioSource asr;
+	AudioSource audioSource;
 	public GameObject targetPosition;
-	SpriteRenderer spriterander;
+	SpriteRenderer raceButtonRenderer;
 	public Sprite raceSpritePressed,raceSpriteUnpressed;
 
 	void Start(){
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		asr=gameObject.AddComponent<AudioSource>();
-		asr.rolloffMode = AudioRolloffMode.Linear;
-		// dd first runs 2 s after start, then every 10 s of scaled time, so a pause with timeScale
-		// 0 also stops spawning and scoring.
-		InvokeRepeating ("dd", 2f,10f);
+		audioSource=gameObject.AddComponent<AudioSource>();
+		audioSource.rolloffMode = AudioRolloffMode.Linear;
+		// SpawnObstaclesAndScore first runs 2 s after start, then every 10 s of scaled time, so a
+		// pause with timeScale 0 also stops spawning and scoring.
+		InvokeRepeating ("SpawnObstaclesAndScore", 2f,10f);
 		btnexit.SetActive (false);
 		btnmenu.SetActive (false);
 		btnresume.SetActive (false);
@@ -39,7 +39,7 @@ public class movement : MonoBehaviour {
 		PlayerPrefs.SetFloat ("speedpref", speed);
 		carpos = car.transform.position.y;
 		PlayerPrefs.SetInt("score",0);
-		spriterander = buttonrace.GetComponent<SpriteRenderer> ();
+		raceButtonRenderer = buttonrace.GetComponent<SpriteRenderer> ();
 	}
 
 	void Update () {
@@ -100,19 +100,19 @@ public class movement : MonoBehaviour {
 					Application.LoadLevel (Application.loadedLevel);	
 				}
 				if (hit.collider.gameObject == buttonrace) {
-					spriterander.sprite=raceSpritePressed;
-					if(flag && speed<=7f)
+					raceButtonRenderer.sprite=raceSpritePressed;
+					if(boostReady && speed<=7f)
 					{
 						PlayerPrefs.SetFloat ("speedpref", PlayerPrefs.GetFloat ("speedpref") + 5f);
 						car.transform.Translate(Vector2.up*PlayerPrefs.GetFloat("speedpref")*Time.deltaTime);
-						flag=false;
+						boostReady=false;
 						PlayerPrefs.SetFloat ("carpospref",carpos=car.transform.position.y);
 					}
 					else
 					{
 						PlayerPrefs.SetFloat ("speedpref", PlayerPrefs.GetFloat ("speedpref")-10f );
 						car.transform.Translate(Vector2.up*PlayerPrefs.GetFloat("speedpref")*Time.deltaTime);
-						flag=true;
+						boostReady=true;
 					}
 
 				}
@@ -121,12 +121,12 @@ public class movement : MonoBehaviour {
 			// A release only resets the sprite and speed when the pointer is over a collider.
 			if(Input.GetMouseButtonUp(0))
 			{
-				spriterander.sprite = raceSpriteUnpressed;
+				raceButtonRenderer.sprite = raceSpriteUnpressed;
 				// A release always sets the speed to 7, whatever it was before, and snaps the
 				// car's y to targetPosition.
 				PlayerPrefs.SetFloat ("speedpref", 7f );
 				car.transform.Translate(Vector2.up*PlayerPrefs.GetFloat("speedpref")*Time.deltaTime);
-				flag=true;
+				boostReady=true;
 				car.transform.position = new Vector2(car.transform.position.x,targetPosition.transform.position.y);
 			}
 		}
@@ -149,17 +149,17 @@ public class movement : MonoBehaviour {
 			transform.position+=Vector3.down*speed*Time.deltaTime;
 		}
 		//respawn the road
-		if(carpos==trgtpos || carpos>=trgtpos)
+		if(carpos>=trgtpos)
 		{
 			// Each time the car passes trgtpos, one road piece is placed; e.g. trgtpos 0 and
 			// creatpos 36 become 15 and 72.
-			objdest = Instantiate(road, new Vector2(0,creatpos),Quaternion.identity) as GameObject;
+			newRoad = Instantiate(road, new Vector2(0,creatpos),Quaternion.identity) as GameObject;
 			trgtpos=trgtpos+15f;
 			creatpos=creatpos+36f;
 		}
 	}//update()
 
-	void dd()
+	void SpawnObstaclesAndScore()
 	{
 		float randXpos = Random.Range(-1.8f,1.6f);
 		float randYpos = Random.Range(-2.31f,2.31f);
