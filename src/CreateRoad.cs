@@ -21,7 +21,7 @@ public class CreateRoad : MonoBehaviour {
 		if(carpos>=newpos)
 		{
 			//create object
-			Instantiate(raod,new Vector2(00,creatpos),Quaternion.identity);
+			Instantiate(raod,new Vector2(0,creatpos),Quaternion.identity);
 			newpos+=0.71f;
 			creatpos+=6.62f;
 			

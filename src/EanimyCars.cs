@@ -26,28 +26,28 @@ public class EanimyCars : MonoBehaviour {
 		
 		// The integer Range excludes its upper bound, so platform is 1 or 2.
 		platform= Random.Range(1,3);
-		float a = 10;
+		float spawnY = 10;
 		// Spawn x is random within ±2.6 and y always starts at 10.
-		float c= Random.Range(-2.6f,2.6f);
+		float spawnX= Random.Range(-2.6f,2.6f);
 		switch(platform)
 		{
 			case 1:
 				
-				obj1= Instantiate(prefab1,new Vector3(c,a,0),Quaternion.identity) as GameObject;
+				obj1= Instantiate(prefab1,new Vector3(spawnX,spawnY,0),Quaternion.identity) as GameObject;
 				
 				
-				a=a+50;
+				spawnY=spawnY+50;
 				
 				
 				break;
 				
 			case 2:
 				
-				obj2= Instantiate(prefab2,new Vector3(c,a,0),Quaternion.identity) as GameObject;
+				obj2= Instantiate(prefab2,new Vector3(spawnX,spawnY,0),Quaternion.identity) as GameObject;
 				
 				
 				
-				a=a+50;
+				spawnY=spawnY+50;
 				
 				
 				break;

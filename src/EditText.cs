@@ -52,7 +52,7 @@ public class EditText : MonoBehaviour
 	{
 		
 		
-		if(mhit.collider.gameObject == Nextbutton.gameObject)
+		if(mhit.collider.gameObject == Nextbutton)
 		{
 			
 			audio.PlayOneShot(adio);
@@ -60,7 +60,7 @@ public class EditText : MonoBehaviour
 			
 		} 
 		
-		if(mhit.collider.gameObject == backButton.gameObject)
+		if(mhit.collider.gameObject == backButton)
 		{
 			
 			audio.PlayOneShot(adio);

@@ -193,7 +193,6 @@ namespace UnityEngine
 			transform = new Transform { gameObject = this };
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public void SetActive(bool value) { active = value; }
 		public T GetComponent<T>() where T : Component { return (T)components.Find(c => c is T); }
 
